@@ -36,7 +36,7 @@ public class md_shimbashi_narangba : MonoBehaviour
 	int playChance = 99;
 	bool firstTime = true;
 	int firstTimeWait = 30;
-	int sound1start;
+	static int sound1start;
 
 	int startTime = 1;
 	int clipLength;
@@ -562,8 +562,8 @@ public class md_shimbashi_narangba : MonoBehaviour
 			// and at pitch 0.5 that quarter lasts 10 seconds.
 			playTimeAsFloat = (float)playTime / (float)aud.clip.frequency;
 			playTimeQuarter = playTime / 4;
-			// Both operands are ints, so the seconds are whole numbers before the pitch division.
-			playTimeQuarterAsFloat = playTimeQuarter / aud.clip.frequency;
+			// Divided as floats, so the fades last the whole quarter, not whole seconds.
+			playTimeQuarterAsFloat = (float)playTimeQuarter / (float)aud.clip.frequency;
 
 			playTimeQuarterAsFloat /= aud.pitch;
 
@@ -732,9 +732,7 @@ public class md_shimbashi_narangba : MonoBehaviour
 					fadeOutBegun = false;
 				}
 
-				// finishedFadeIn is set only when the volume has reached volumeMax, not
-				// thisVolume.
-				if (aud.timeSamples > startTime + playTimeQuarter && fadeInBegun == true && aud.volume >= volumeMax)
+				if (aud.timeSamples > startTime + playTimeQuarter && fadeInBegun == true && aud.volume >= thisVolume)
 				{
 					finishedFadeIn = true;
 				}

@@ -103,6 +103,43 @@ public class PieceTests
 		}));
 		Assert.Equal(0.55f, loudest);
 		Assert.InRange(lastVolume, 0f, 0.01f);
+		// The fades cover whole quarters, so it plays to within a few frames of its chosen end.
+		Assert.InRange(aud.timeSamples, start + length - 400, start + length + 400);
+	}
+
+	[Fact]
+	public void StaggeredEntryWaitsForSound1sLatestExcerpt()
+	{
+		AddSounds(1, 1);
+		Assert.True(Run(30, () => sounds[0].aud.isPlaying));
+		Assert.True(Run(600, () => !sounds[0].aud.isPlaying));
+		Assert.True(Run(60, () => sounds[0].aud.isPlaying));
+
+		// sound1's second excerpt started after more than a minute, so sound2 waits for more
+		// than 90 of its own seconds.
+		AddSounds(2, 2);
+		Assert.False(Run(60, () => sounds[1].aud.isPlaying));
+	}
+
+	[Fact]
+	public void ResonanceSweepsWhileSounds5To13PlayAfterTheirFadeIn()
+	{
+		AddSounds(1, 13);
+		driver.RunFrame(frame, KeyCode.A);
+		bool[] wasPlaying = new bool[13];
+		float[] lastQ = new float[13];
+		Assert.True(Run(120, () =>
+		{
+			bool moved = false;
+			for (int i = 4; i < 13; i++)
+			{
+				float q = sounds[i].hpf.highpassResonanceQ;
+				moved |= wasPlaying[i] && sounds[i].aud.isPlaying && q != lastQ[i];
+				wasPlaying[i] = sounds[i].aud.isPlaying;
+				lastQ[i] = q;
+			}
+			return moved;
+		}));
 	}
 
 	[Fact]
