@@ -45,10 +45,11 @@ public class PieceTests
 		return false;
 	}
 
-	// Builds the scene and runs it until sound1 plays its first excerpt.
-	AudioSource StartUntilSound1Plays()
+	// Builds a scene of sound1 to the last sound given and runs it until sound1 plays its first
+	// excerpt.
+	AudioSource StartUntilSound1Plays(int lastSound)
 	{
-		AddSounds(1, 13);
+		AddSounds(1, lastSound);
 		Assert.True(Run(30, () => sounds[0].aud.isPlaying));
 		return sounds[0].aud;
 	}
@@ -77,7 +78,7 @@ public class PieceTests
 	[Fact]
 	public void Sound1PlaysAnExcerptWithFadesAndStopsAtItsEnd()
 	{
-		AudioSource aud = StartUntilSound1Plays();
+		AudioSource aud = StartUntilSound1Plays(13);
 
 		float[] sound1Pitches = { 0.125f, 0.140625f, 0.15625f, 0.166625f, 0.1875f, 0.208375f, 0.25f };
 		Assert.Contains(aud.pitch, sound1Pitches);
@@ -110,10 +111,9 @@ public class PieceTests
 	[Fact]
 	public void StaggeredEntryWaitsForSound1sLatestExcerpt()
 	{
-		AddSounds(1, 1);
-		Assert.True(Run(30, () => sounds[0].aud.isPlaying));
-		Assert.True(Run(600, () => !sounds[0].aud.isPlaying));
-		Assert.True(Run(60, () => sounds[0].aud.isPlaying));
+		AudioSource aud = StartUntilSound1Plays(1);
+		Assert.True(Run(600, () => !aud.isPlaying));
+		Assert.True(Run(60, () => aud.isPlaying));
 
 		// sound1's second excerpt started after more than a minute, so sound2 waits for more
 		// than 90 of its own seconds.
@@ -145,7 +145,7 @@ public class PieceTests
 	[Fact]
 	public void KeyOneTurnsSound1OffAndOn()
 	{
-		AudioSource aud = StartUntilSound1Plays();
+		AudioSource aud = StartUntilSound1Plays(13);
 		driver.RunFrame(frame, KeyCode.Alpha1);
 		Assert.Contains("Sound1 Off", log.ToString());
 		Assert.True(Run(600, () => !aud.isPlaying));
@@ -182,7 +182,7 @@ public class PieceTests
 	[Fact]
 	public void KeyVFadesSound1DownAndNoNewExcerptStarts()
 	{
-		AudioSource aud = StartUntilSound1Plays();
+		AudioSource aud = StartUntilSound1Plays(13);
 		Run(10);
 		float before = aud.volume;
 
