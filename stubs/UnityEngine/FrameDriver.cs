@@ -15,16 +15,15 @@ namespace UnityEngine
 		{
 			Time.deltaTime = deltaTime;
 			Input.released = released;
-			List<MonoBehaviour> fresh;
-			while ((fresh = Components<MonoBehaviour>().Where(behaviour => !behaviour.started).ToList()).Count > 0)
+			List<MonoBehaviour> behaviours;
+			while ((behaviours = Components<MonoBehaviour>()).Exists(behaviour => !behaviour.started))
 			{
-				foreach (MonoBehaviour behaviour in fresh)
+				foreach (MonoBehaviour behaviour in behaviours.Where(behaviour => !behaviour.started))
 				{
 					behaviour.started = true;
 					behaviour.Call("Start");
 				}
 			}
-			List<MonoBehaviour> behaviours = Components<MonoBehaviour>();
 			behaviours.ForEach(behaviour => behaviour.Call("Update"));
 			behaviours.ForEach(behaviour => behaviour.InvokeDue(deltaTime));
 			behaviours.ForEach(behaviour => behaviour.StepCoroutines());
