@@ -188,8 +188,8 @@ public class md_shimbashi_narangba : MonoBehaviour
 		aud.minDistance = 5555f;
 		aud.loop = false;
 		aud.dopplerLevel = 0f;
-		// Fully 3D, so the listener's position still affects panning, along with panStereo.
-		aud.spatialBlend = 1;
+		// Fully 2D, so panStereo and its sweep below set the panning, not the listener's position.
+		aud.spatialBlend = 0;
 		aud.pitch = 1f;
 		aud.reverbZoneMix = 0f;
 
