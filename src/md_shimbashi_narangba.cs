@@ -641,32 +641,32 @@ public class md_shimbashi_narangba : MonoBehaviour
 			{
 				canDoLog = false;
 
-				string numbers1 = aud.clip.samples.ToString();
-				string numbers3 = (aud.clip.samples / aud.clip.frequency).ToString();
-				string numbers4 = (aud.clip.samples / aud.clip.frequency / 60).ToString(); //clip minutes length
-				string numbers5 = ((aud.clip.samples / aud.clip.frequency) % 60).ToString();//clip seconds length(after subtracting clip minutes, say 5:12, so 5 minutes then 12 seconds)
-				string numbers6 = startTime.ToString(); //start at (in samples), will be converted to seconds, minutes, seconds just below
+				string clipSamples = aud.clip.samples.ToString();
+				string clipSeconds = (aud.clip.samples / aud.clip.frequency).ToString();
+				string clipMinutes = (aud.clip.samples / aud.clip.frequency / 60).ToString(); //clip minutes length
+				string clipSecondsPastMinutes = ((aud.clip.samples / aud.clip.frequency) % 60).ToString();//clip seconds length(after subtracting clip minutes, say 5:12, so 5 minutes then 12 seconds)
+				string startSamples = startTime.ToString(); //start at (in samples), will be converted to seconds, minutes, seconds just below
 				// Integer divisions, so these logged times are whole seconds.
-				string numbers7 = (startTime / aud.clip.frequency).ToString();
-				string numbers8 = (startTime / aud.clip.frequency / 60).ToString(); //start minutes length
-				string numbers9 = ((startTime / aud.clip.frequency) % 60).ToString();//start seconds length(after subtracting start minutes, say 18:02, so 18 minutes then 2 seconds)
-				string numbers10 = playTime.ToString();
-				string numbers11 = (playTime / aud.clip.frequency).ToString();
-				string numbers12 = aud.pitch.ToString();
-				string numbers13 = (playTime / aud.clip.frequency / aud.pitch).ToString();
-				string numbers14 = (playTime / aud.clip.frequency / aud.pitch / 60).ToString();
-				string numbers15 = ((playTime / aud.clip.frequency / aud.pitch) % 60).ToString();
-				Debug.Log(name + " playing " + aud.clip + ", which is " + numbers1 + 
-				" samples long, which is " + numbers3 + " seconds long or " +
-				numbers4 + " minutes and " + numbers5 + " seconds long. " + 
+				string startSeconds = (startTime / aud.clip.frequency).ToString();
+				string startMinutes = (startTime / aud.clip.frequency / 60).ToString(); //start minutes length
+				string startSecondsPastMinutes = ((startTime / aud.clip.frequency) % 60).ToString();//start seconds length(after subtracting start minutes, say 18:02, so 18 minutes then 2 seconds)
+				string playSamples = playTime.ToString();
+				string playSeconds = (playTime / aud.clip.frequency).ToString();
+				string pitch = aud.pitch.ToString();
+				string pitchedPlaySeconds = (playTime / aud.clip.frequency / aud.pitch).ToString();
+				string pitchedPlayMinutes = (playTime / aud.clip.frequency / aud.pitch / 60).ToString();
+				string pitchedPlaySecondsPastMinutes = ((playTime / aud.clip.frequency / aud.pitch) % 60).ToString();
+				Debug.Log(name + " playing " + aud.clip + ", which is " + clipSamples + 
+				" samples long, which is " + clipSeconds + " seconds long or " +
+				clipMinutes + " minutes and " + clipSecondsPastMinutes + " seconds long. " + 
 
-				"It  starts at " + numbers6 + " samples, which is " + numbers7 + 
-				" seconds in from start, or " + numbers8 + " minutes and " + 
-				numbers9 + " seconds, playing for " + numbers10 + " samples, which is " +
-				numbers11 + " seconds at regular pitch, but it's playing at pitch " +
-				numbers12 + ", which means it'll play for " + numbers13 + " seconds, which is " +
+				"It  starts at " + startSamples + " samples, which is " + startSeconds + 
+				" seconds in from start, or " + startMinutes + " minutes and " + 
+				startSecondsPastMinutes + " seconds, playing for " + playSamples + " samples, which is " +
+				playSeconds + " seconds at regular pitch, but it's playing at pitch " +
+				pitch + ", which means it'll play for " + pitchedPlaySeconds + " seconds, which is " +
 
-				numbers14 + "minutes and " + numbers15 + " seconds");
+				pitchedPlayMinutes + "minutes and " + pitchedPlaySecondsPastMinutes + " seconds");
 			}
 		}
 
