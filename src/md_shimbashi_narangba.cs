@@ -437,7 +437,7 @@ public class md_shimbashi_narangba : MonoBehaviour
 		Random.Range(0, 2);
 		Random.Range(0, 2);
 
-        int isAscending = Random.Range(0, 2); //used for the pan direction below.
+        int panDirectionDraw = Random.Range(0, 2); //used for the pan direction below.
 
 		// A new excerpt starts only when nothing is playing, and then on about one frame in 99.
 		if (!aud.isPlaying && audMute == false && Random.Range(0, playChance) < 1)
@@ -595,15 +595,15 @@ public class md_shimbashi_narangba : MonoBehaviour
 			// Starts silent so the fade-in coroutine ramps it up from zero.
 			aud.volume = 0f;
 
-			// The sweep starts at a random position, and its direction comes from isAscending,
+			// The sweep starts at a random position, and its direction comes from panDirectionDraw,
 			// drawn earlier this frame.
 			aud.panStereo = Random.Range(-1f, 1f);
 
-			if (isAscending == 0)
+			if (panDirectionDraw == 0)
 			{
 				panDirection = "up";
 			}
-			else if (isAscending == 1)
+			else if (panDirectionDraw == 1)
 			{
 				panDirection = "down";
 			}
