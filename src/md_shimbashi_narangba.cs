@@ -553,17 +553,17 @@ public class md_shimbashi_narangba : MonoBehaviour
 			startTime = Random.Range(1, clipLength - (playTime + 1));
 			if (startTime + playTime > clipLength)
 			{
-				playTime = (int)((clipLength - startTime));
+				playTime = clipLength - startTime;
 			}
 
 
 			// The fade times divide by pitch because playback at pitch p takes 1/p as long in real
 			// time. For example, 882000 samples at 44100 Hz is 20 seconds, a quarter is 5 seconds,
 			// and at pitch 0.5 that quarter lasts 10 seconds.
-			playTimeAsFloat = (float)playTime / (float)aud.clip.frequency;
+			playTimeAsFloat = (float)playTime / aud.clip.frequency;
 			playTimeQuarter = playTime / 4;
 			// Divided as floats, so the fades last the whole quarter, not whole seconds.
-			playTimeQuarterAsFloat = (float)playTimeQuarter / (float)aud.clip.frequency;
+			playTimeQuarterAsFloat = (float)playTimeQuarter / aud.clip.frequency;
 
 			playTimeQuarterAsFloat /= aud.pitch;
 
